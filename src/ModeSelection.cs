@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows only the panel for the current mode. SUDDEN_DEATH uses the tournament panel, and any other
+/// mode leaves the panels as they are.
+/// </summary>
+public class ModeSelection : MonoBehaviour
+{
+	public GameObject quickMode, tournamentMode, worldCupMode;
+	// Use this for initialization
+	void Start()
+	{
+		if (GameConstants.mode == GameConstants.GameMode.QUICK_MODE)
+		{
+			tournamentMode.SetActive(false);
+			quickMode.SetActive(true);
+			worldCupMode.SetActive(false);
+		}
+		else if (GameConstants.mode == GameConstants.GameMode.SUDDEN_DEATH)
+		{
+
+			tournamentMode.SetActive(true);
+			quickMode.SetActive(false);
+			worldCupMode.SetActive(false);
+		}
+		else if (GameConstants.mode == GameConstants.GameMode.WORLDCUP)
+		{
+			worldCupMode.SetActive(true);
+			quickMode.SetActive(false);
+			tournamentMode.SetActive(false);
+		}
+
+
+
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+
+	}
+}
