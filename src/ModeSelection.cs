@@ -10,20 +10,20 @@ public class ModeSelection : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		if (GameConstants.mode == GameConstants.GameMode.QUICK_MODE)
+		if (GameModeManager.mode == GameModeManager.GameMode.QUICK_MATCH)
 		{
 			tournamentMode.SetActive(false);
 			quickMode.SetActive(true);
 			worldCupMode.SetActive(false);
 		}
-		else if (GameConstants.mode == GameConstants.GameMode.SUDDEN_DEATH)
+		else if (GameModeManager.mode == GameModeManager.GameMode.SUDDEN_DEATH)
 		{
 
 			tournamentMode.SetActive(true);
 			quickMode.SetActive(false);
 			worldCupMode.SetActive(false);
 		}
-		else if (GameConstants.mode == GameConstants.GameMode.WORLDCUP)
+		else if (GameModeManager.mode == GameModeManager.GameMode.WORLDCUP)
 		{
 			worldCupMode.SetActive(true);
 			quickMode.SetActive(false);

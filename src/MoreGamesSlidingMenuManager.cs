@@ -24,7 +24,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 		facebookButton.SetActive(false);
 		rateUsButton.SetActive(false);
 		// Snaps the panel off-screen without animation so the menu always starts closed.
-		closeSlidingMenu(true);
+		closeSlidingMenu(false);
 	}
 
 	// Use this for initialization
@@ -44,7 +44,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 	}
 
 	public void rateusButtonClicked() {
-		ControllerScript.hasUserRatedApp();
+		ControllerScript.userHasRatedApp();
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.arcadeapp");
 	}
 
@@ -100,7 +100,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 		iTween.ScaleFrom(rateUsButton,iTween.Hash("x",0, "y",0, "z",0,"Time",0.6f, "isLocal",true,"ignoretimescale",true));
 
 	}
-	void onDestroy(){
+	void OnDestroy(){
 		if (Application.loadedLevelName.Equals ("Football_Match")) {
 			joystick.SetActive (true);
 		}

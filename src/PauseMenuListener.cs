@@ -61,22 +61,22 @@ public class PauseMenuListener : MonoBehaviour
 	{
 		// Quitting counts as a loss. TOURNAMENT and SUDDEN_DEATH share the KO end menu.
 		GameConstants.winner = GameConstants.Winner.AI;
-		if (GameConstants.mode == GameConstants.GameMode.QUICK_MODE)
+		if (GameModeManager.mode == GameModeManager.GameMode.QUICK_MATCH)
 		{
 			Instantiate(Resources.Load("SubMenus/QuickMatchEndMenuManager"));
 
 		}
-		else if (GameConstants.mode == GameConstants.GameMode.TOURNAMENT)
+		else if (GameModeManager.mode == GameModeManager.GameMode.TOURNAMENT)
 		{
 			Instantiate(Resources.Load("SubMenus/KOMatchEndMenuManager"));
 
 		}
-		else if (GameConstants.mode == GameConstants.GameMode.WORLDCUP)
+		else if (GameModeManager.mode == GameModeManager.GameMode.WORLDCUP)
 		{
 			Instantiate(Resources.Load("SubMenus/WCMatchEndMenuManager"));
 
 		}
-		else if (GameConstants.mode == GameConstants.GameMode.SUDDEN_DEATH)
+		else if (GameModeManager.mode == GameModeManager.GameMode.SUDDEN_DEATH)
 		{
 			Instantiate(Resources.Load("SubMenus/KOMatchEndMenuManager"));
 

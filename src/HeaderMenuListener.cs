@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The header bar over the menus; it shows the saved coins.
+/// </summary>
+public class HeaderMenuListener : MonoBehaviour
+{
+	public Text coinsText;
+
+	public void updateCoins()
+	{
+		coinsText.text = GameConstants.getCoins().ToString();
+	}
+}
