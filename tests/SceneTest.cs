@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty scene, fresh PlayerPrefs and the game's starting state.
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Scene.Reset();
+        Debug.lines.Clear();
+        UnityEngine.Analytics.Analytics.events.Clear();
+        UFE.config = UFE.NewConfig();
+        UFE.gameMode = GameMode.VersusMode;
+        UFE.timerPaused = UFE.storyModeOpened = false;
+        GameConstants.MapLevelNo = 1;
+        GameConstants.LostMatchTutorial = 1;
+        GameConstants.Totalwins = 1;
+        GameConstants.PinUpButtonClick = GameConstants.PinUpCheck = false;
+        AdConstants.shouldBannerShowInMatch = 0;
+        GameModeManager.mode = GameModeManager.GameMode.QUICK_MATCH;
+        ControlFreak2.CF2Input.SetAxis("P1KeyboardHorizontal", 0);
+        ControlFreak2.CF2Input.SetAxis("P1KeyboardVertical", 0);
+    }
+
+    // The boot scene with a returning player, as the host starts it.
+    protected static UFEBridgeScript Boot(string name = "Ann")
+    {
+        if (name != null) { PlayerPrefs.SetString("PlayerName", name); PlayerPrefs.SetString("TempPlayerName", name); }
+        UFEBridgeScript bridge = global::Boot.Scene();
+        Scene.Frame(0.02f);
+        return bridge;
+    }
+
+    // Instantiates a prefab the way the game opens its menus.
+    protected static GameObject Open(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
+
+    // Puts an object built from a prefab-list line into the scene, as a scene holds one.
+    protected static T Add<T>(string spec = null) where T : Component
+    {
+        GameObject go = UnityEngine.Object.Instantiate(Resources.Build(spec ?? typeof(T).Name + ": " + typeof(T).Name));
+        return go.GetComponentsInChildren<T>()[0];
+    }
+
+    protected static GameObject Root(string name) { return Scene.Roots().Find(go => go.name == name); }
+
+    protected static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+    }
+
+    protected static void Call(object target, string name, params object[] args)
+    {
+        target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+    }
+
+    protected static AdController Ads() { return GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>(); }
+
+    protected static void NoErrors() { Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error: Exception")); }
+}
