@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Resources: a prefab that the game's prefab list
-// (Resources/prefabs.txt beside the program) names for a path, else a blank placeholder named
+// (Resources/prefabs.txt beside the program) names for a path, or the blank asset that it names, else a blank placeholder named
 // after the path; a typed load gives a blank asset, a TextAsset the file's text.
 using System;
 using System.Collections.Generic;
@@ -23,7 +23,7 @@ namespace UnityEngine
             string key = type.Name + ":" + path;
             if (cache.TryGetValue(key, out Object asset)) return asset;
             string leaf = path.Substring(path.LastIndexOf('/') + 1);
-            if (type == typeof(GameObject)) asset = Prefab(path) ?? Build(leaf + ":");
+            if (type == typeof(GameObject)) asset = Listed(path) ?? Build(leaf + ":");
             else if (type == typeof(TextAsset))
                 asset = File.Exists(Path.Combine(folder, path + ".txt")) ? new TextAsset { text = File.ReadAllText(Path.Combine(folder, path + ".txt")) } : null;
             else asset = (Object)Activator.CreateInstance(type);
@@ -32,7 +32,8 @@ namespace UnityEngine
             return asset;
         }
 
-        static GameObject Prefab(string path)
+        // The prefab that the list gives for path, or the blank asset of the type that it names.
+        static Object Listed(string path)
         {
             if (prefabs == null)
             {
@@ -51,6 +52,9 @@ namespace UnityEngine
                 if (p.Key == path || p.Key.EndsWith("*") && path.StartsWith(p.Key.TrimEnd('*')))
                 {
                     List<string> lines = new List<string>(p.Value);
+                    string[] tokens = lines[0].Substring(lines[0].IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Type type = tokens.Length == 1 && !tokens[0].StartsWith("#") ? FindType(tokens[0]) : null;
+                    if (type != null && !typeof(Component).IsAssignableFrom(type)) return (Object)Activator.CreateInstance(type);
                     lines[0] = path.Substring(path.LastIndexOf('/') + 1) + lines[0].Substring(lines[0].IndexOf(':'));
                     return Build(string.Join("\n", lines));
                 }
