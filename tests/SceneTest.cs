@@ -36,6 +36,17 @@ public abstract class SceneTest
         return bridge;
     }
 
+    // A returning player's fight against the given enemy, started as the warm-up starts it.
+    protected static void Fight(int enemy)
+    {
+        UFEBridgeScript bridge = Boot();
+        bridge.selectMyPlayer();
+        bridge.enemyIndex = enemy;
+        bridge.selectEnemy();
+        bridge.fightMenuCalled();
+        Scene.Run(0.3f);
+    }
+
     // Instantiates a prefab the way the game opens its menus.
     protected static GameObject Open(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
 

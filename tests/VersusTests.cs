@@ -184,12 +184,7 @@ public class VersusTests : SceneTest
 
     static MiniWarmUpMenuListener MiniWarmUp(int wins)
     {
-        UFEBridgeScript bridge = Boot();
-        bridge.selectMyPlayer();
-        bridge.enemyIndex = 6;
-        bridge.selectEnemy();
-        bridge.fightMenuCalled();
-        Scene.Run(0.3f);
+        Fight(6);
         GameConstants.Totalwins = wins;
         MiniWarmUpMenuListener intro = Add<MiniWarmUpMenuListener>();
         Scene.Frame(0.02f);
