@@ -23,6 +23,8 @@ public abstract class SceneTest
         GameConstants.PinUpButtonClick = GameConstants.PinUpCheck = false;
         AdConstants.shouldBannerShowInMatch = 0;
         GameModeManager.mode = GameModeManager.GameMode.QUICK_MATCH;
+        GameModeManager.tornamentPlayingTeams.Clear();
+        ControllerScript.isTorunament = false;
         ControlFreak2.CF2Input.SetAxis("P1KeyboardHorizontal", 0);
         ControlFreak2.CF2Input.SetAxis("P1KeyboardVertical", 0);
     }
