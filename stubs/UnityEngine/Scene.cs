@@ -96,7 +96,11 @@ namespace UnityEngine
 
         static void Unlive(Component c)
         {
-            if (c is Behaviour b && b.live) { b.live = false; StopRoutines(c); Call(c, "OnDisable"); }
+            if (!(c is Behaviour b) || !b.live) return;
+            b.live = false;
+            // Disabling a script leaves its coroutines running; deactivating its object stops them.
+            if (!c.gameObject.activeInHierarchy) StopRoutines(c);
+            Call(c, "OnDisable");
         }
 
         static void Finish(Component c)
