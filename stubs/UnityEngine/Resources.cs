@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Resources: a prefab that the game's prefab list
-// (Resources/prefabs.txt beside the program) names for a path, or the blank asset that it names, else a blank placeholder named
-// after the path; a typed load gives a blank asset, a TextAsset the file's text.
+// (Resources/prefabs.txt beside the program) gives for a path, or the blank asset that it names,
+// else a blank placeholder named after the path; a typed load gives a blank asset, a TextAsset
+// the file's text.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +27,7 @@ namespace UnityEngine
             if (type == typeof(GameObject)) asset = Listed(path) ?? Build(leaf + ":");
             else if (type == typeof(TextAsset))
                 asset = File.Exists(Path.Combine(folder, path + ".txt")) ? new TextAsset { text = File.ReadAllText(Path.Combine(folder, path + ".txt")) } : null;
-            else asset = (Object)Activator.CreateInstance(type);
+            else asset = Blank(type, leaf, null);
             if (asset != null) asset.name = leaf;
             cache[key] = asset;
             return asset;
@@ -44,8 +45,7 @@ namespace UnityEngine
                     if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
                     if (line.StartsWith(" ")) { entry.Add(line); continue; }
                     int colon = line.IndexOf(':');
-                    string leaf = line.Substring(line.LastIndexOf('/', colon) + 1);
-                    prefabs[line.Substring(0, colon)] = entry = new List<string> { leaf.Replace("*", "") };
+                    prefabs[line.Substring(0, colon)] = entry = new List<string> { line.Substring(colon) };
                 }
             }
             foreach (KeyValuePair<string, List<string>> p in prefabs)
@@ -54,8 +54,8 @@ namespace UnityEngine
                     List<string> lines = new List<string>(p.Value);
                     string[] tokens = lines[0].Substring(lines[0].IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
                     Type type = tokens.Length == 1 && !tokens[0].StartsWith("#") ? FindType(tokens[0]) : null;
-                    if (type != null && !typeof(Component).IsAssignableFrom(type)) return (Object)Activator.CreateInstance(type);
-                    lines[0] = path.Substring(path.LastIndexOf('/') + 1) + lines[0].Substring(lines[0].IndexOf(':'));
+                    if (type != null && !typeof(Component).IsAssignableFrom(type)) return Blank(type, "", null);
+                    lines[0] = path.Substring(path.LastIndexOf('/') + 1) + lines[0];
                     return Build(string.Join("\n", lines));
                 }
             return null;

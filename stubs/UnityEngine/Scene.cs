@@ -125,7 +125,7 @@ namespace UnityEngine
                 if (active && !c.awoken) { c.awoken = true; Call(c, "Awake"); }
                 if (c is Behaviour b && !c.destroyed)
                 {
-                    bool want = active && b.enabled && go.activeInHierarchy;
+                    bool want = b.enabled && go.activeInHierarchy;
                     if (want && !b.live) { b.live = true; Call(b, "OnEnable"); }
                     else if (!want) Unlive(b);
                 }
