@@ -9,7 +9,6 @@
 // PlayerPrefs are kept in the file named by the first argument (player.prefs by default).
 using System;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,16 +23,7 @@ while ((line = Console.ReadLine()) != null)
     Console.WriteLine("> " + line.Trim());
     switch (words[0])
     {
-        case "click":
-            GameObject target = GameObject.Find(string.Join(" ", words, 1, words.Length - 2));
-            MethodInfo method = null;
-            Component receiver = null;
-            foreach (Component c in target ? target.GetComponents<Component>() : new Component[0])
-                if (method == null && (method = c.GetType().GetMethod(words[^1], BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)) != null) receiver = c;
-            if (method == null) Console.WriteLine("no such object or public method");
-            else method.Invoke(receiver, null);
-            Step(0);
-            break;
+        case "click": Boot.Click(string.Join(" ", words, 1, words.Length - 2), words[^1]); Step(0); break;
         case "open": UnityEngine.Object.Instantiate(Resources.Load(string.Join(" ", words, 1, words.Length - 1))); Step(0); break;
         case "add": UnityEngine.Object.Instantiate(Resources.Build(words[1] + ": " + words[1])); Step(0); break;
         case "wait": Step(float.Parse(words[1], CultureInfo.InvariantCulture)); break;

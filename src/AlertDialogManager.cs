@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A message with a confirm button. Set the static fields before instantiating the dialog; Start
-/// copies them in. Confirming raises AlertDialogConfirmButtonClicked.
+/// copies them in. Confirming raises AlertDialogConfirmButtonClicked; closing drops its handlers.
 /// </summary>
 public class AlertDialogManager : MonoBehaviour
 {
@@ -32,8 +32,10 @@ public class AlertDialogManager : MonoBehaviour
 		Destroy(transform.root.gameObject);
 	}
 
+	// A closed question is answered: its pending confirm handlers are dropped.
 	public void closeButtonClicked()
 	{
+		AlertDialogConfirmButtonClicked = null;
 		Destroy(transform.root.gameObject);
 	}
 }

@@ -8,6 +8,11 @@ public class HeaderMenuListener : MonoBehaviour
 {
 	public Text coinsText;
 
+	void Start()
+	{
+		updateCoins();
+	}
+
 	public void updateCoins()
 	{
 		coinsText.text = GameConstants.getCoins().ToString();

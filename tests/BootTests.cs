@@ -102,11 +102,13 @@ public class BootTests : SceneTest
     public void StadiumMenuStartsTheFightAndCloses()
     {
         UFEBridgeScript bridge = Boot();
+        StadiumSelectMenu menu = Add<StadiumSelectMenu>();
+        global::Boot.Click("StadiumSelectMenu(Clone)", "fightButtonClicked");
+        Assert.Single(Debug.lines, l => l.StartsWith("Error: Exception in StadiumSelectMenu.fightButtonClicked"));
         bridge.selectMyPlayer();
         bridge.enemyIndex = 2;
         bridge.selectEnemy();
-        StadiumSelectMenu menu = Add<StadiumSelectMenu>();
-        menu.fightButtonClicked();
+        global::Boot.Click("StadiumSelectMenu(Clone)", "fightButtonClicked");
         Scene.Frame(0.02f);
         Assert.NotNull(GameObject.Find("Player2"));
         Assert.True(menu == null);

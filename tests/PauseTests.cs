@@ -46,6 +46,9 @@ public class PauseTests : SceneTest
         PauseMenuListener pause = Add<PauseMenuListener>();
         pause.EndMatchButtonClicked();
         Scene.Frame(0.02f);
+        Root("AlertDialog(Clone)").GetComponent<AlertDialogManager>().closeButtonClicked();
+        pause.EndMatchButtonClicked();
+        Scene.Frame(0.02f);
         AlertDialogManager dialog = Root("AlertDialog(Clone)").GetComponent<AlertDialogManager>();
         Assert.Equal("quitting match will result in loss of match?", dialog.description.text);
         Assert.True(dialog.closeButton.activeSelf);

@@ -199,10 +199,10 @@ public class PromoTests : SceneTest
     [Fact]
     public void SmallDialogsShowTextAppearLateAndPassHues()
     {
-        NoVideoAlertDialogManager.descriptionText = "No video";
+        NoVideoAlertDialogManager.descriptionText = null;
         NoVideoAlertDialogManager noVideo = Add<NoVideoAlertDialogManager>();
         Scene.Frame(0.02f);
-        Assert.Equal("No video", noVideo.description.text);
+        Assert.Equal("", noVideo.description.text);
         noVideo.okButtonClicked();
         AppearAfter appear = Add<AppearAfter>();
         Assert.False(appear.go.activeSelf);

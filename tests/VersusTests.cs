@@ -110,12 +110,14 @@ public class VersusTests : SceneTest
     [Fact]
     public void UpgradesCostCoinsAndNeedEnough()
     {
-        VersusMenuListener menu = OpenVersus(GameMode.VersusMode);
         GameConstants.updateCoins(130);
+        VersusMenuListener menu = OpenVersus(GameMode.VersusMode);
+        Text coins = GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().coinsText;
+        Assert.Equal("130", coins.text);
         menu.addHealth();
         Assert.Equal(1050f, PlayerPrefs.GetFloat("Health27"));
         Assert.Equal(80, GameConstants.getCoins());
-        Assert.Equal("80", GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().coinsText.text);
+        Assert.Equal("80", coins.text);
         Assert.Equal(0.21f, menu.ownhealth.fillAmount, 3);
         Assert.Equal("Health Increased! 50 coins deducted.", AlertDialogManager.descriptionText);
         Scene.Frame(0.02f);

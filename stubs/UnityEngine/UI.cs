@@ -5,7 +5,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-    public class Text : MonoBehaviour { public string text = ""; }
+    public class Text : MonoBehaviour
+    {
+        string shown = "";
+        // As in Unity, a null text shows as an empty one.
+        public string text { get { return shown; } set { shown = value ?? ""; } }
+    }
 
     public class Image : MonoBehaviour
     {
