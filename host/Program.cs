@@ -3,7 +3,8 @@
 // active root objects with their texts:
 //   click OBJECT METHOD   calls a public method without parameters on the named active object
 //   open PATH             instantiates Resources.Load(PATH)
-//   add SCRIPT            puts a new object with that script into the scene
+//   add SCRIPT            puts the prefab list's layout of that script, or a blank object with
+//                         it, into the scene
 //   wait SECONDS          runs frames
 //   axis NAME VALUE       moves the touch stick
 // PlayerPrefs are kept in the file named by the first argument (player.prefs by default).
@@ -25,7 +26,7 @@ while ((line = Console.ReadLine()) != null)
     {
         case "click": Boot.Click(string.Join(" ", words, 1, words.Length - 2), words[^1]); Step(0); break;
         case "open": UnityEngine.Object.Instantiate(Resources.Load(string.Join(" ", words, 1, words.Length - 1))); Step(0); break;
-        case "add": UnityEngine.Object.Instantiate(Resources.Build(words[1] + ": " + words[1])); Step(0); break;
+        case "add": UnityEngine.Object.Instantiate(Resources.Layout(words[1])); Step(0); break;
         case "wait": Step(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
         case "axis": ControlFreak2.CF2Input.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); Step(0); break;
         default: Console.WriteLine("commands: click OBJECT METHOD, open PATH, add SCRIPT, wait SECONDS, axis NAME VALUE"); break;

@@ -129,15 +129,10 @@ public class ProgressTests : SceneTest
         Assert.DoesNotContain("USA", picked);
     }
 
-    static DailyRewardsScript Daily()
-    {
-        return Add<DailyRewardsScript>("Daily: DailyRewardsScript dailyChallengeButton=Button\n  Button: Button Image");
-    }
-
     [Fact]
     public void DailyRewardUnlocksADayAfterItWasTaken()
     {
-        DailyRewardsScript daily = Daily();
+        DailyRewardsScript daily = Add<DailyRewardsScript>();
         Scene.Frame(0.02f);
         GameObject button = daily.dailyChallengeButton;
         Assert.False(button.GetComponent<Button>().enabled);
@@ -146,7 +141,7 @@ public class ProgressTests : SceneTest
 
         Scene.Reset();
         PlayerPrefs.SetString("PlayDate", DateTime.Now.AddDays(-1).AddMinutes(-1).ToString());
-        daily = Daily();
+        daily = Add<DailyRewardsScript>();
         Scene.Frame(0.02f);
         Assert.Equal("Reward Available", daily.remainingTime.text);
         Assert.True(daily.dailyChallengeButton.GetComponent<Button>().enabled);

@@ -22,7 +22,7 @@ public class PromoTests : SceneTest
         GameObject hidden = new GameObject("hidden");
         hidden.SetActive(false);
         CrossPromotionManager.nguiElement.Add(hidden);
-        FeatureImage feature = Add<FeatureImage>("Feature: FeatureImage logoImage=Logo mainImage=Main\n  Logo: Image\n  Main: Image");
+        FeatureImage feature = Add<FeatureImage>();
         Assert.Equal("Kick Boxing", feature.gameName.text);
         Assert.Same(CrossPromoAdsLoader.featureImageObjects[1].iconSprite, feature.logoImage.GetComponent<Image>().sprite);
         Assert.Equal(2, MainFeatureGameAdManager.fulladcounter);
@@ -171,7 +171,7 @@ public class PromoTests : SceneTest
     static RemoveBreakTimeVideoDialogListener BreakDialog()
     {
         Boot();
-        RemoveBreakTimeVideoDialogListener dialog = Add<RemoveBreakTimeVideoDialogListener>("Dialog:\n  Body: RemoveBreakTimeVideoDialogListener");
+        RemoveBreakTimeVideoDialogListener dialog = Add<RemoveBreakTimeVideoDialogListener>();
         Assert.Equal(Vector3.zero, dialog.alertBoxBody.transform.localScale);
         Scene.Run(0.7f);
         Assert.Equal(Vector3.one, dialog.alertBoxBody.transform.localScale);
@@ -191,7 +191,7 @@ public class PromoTests : SceneTest
         else dialog.InappPurchaseSuccessfull(item);
         Scene.Frame(0.02f);
         Assert.NotNull(Root("RoundUpScoringMenu(Clone)"));
-        Assert.Null(Root("Dialog(Clone)"));
+        Assert.Null(Root("RemoveBreakTimeVideoDialogListener(Clone)"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(adsOff, PlayerPrefs.GetInt("AdsOff"));
     }

@@ -52,10 +52,11 @@ public abstract class SceneTest
     // Instantiates a prefab the way the game opens its menus.
     protected static GameObject Open(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
 
-    // Puts an object built from a prefab-list line into the scene, as a scene holds one.
+    // Puts the script's layout, or an object built from prefab-list lines, into the scene, as the
+    // host's add does.
     protected static T Add<T>(string spec = null) where T : Component
     {
-        GameObject go = UnityEngine.Object.Instantiate(Resources.Build(spec ?? typeof(T).Name + ": " + typeof(T).Name));
+        GameObject go = UnityEngine.Object.Instantiate(spec == null ? Resources.Layout(typeof(T).Name) : Resources.Build(spec));
         return go.GetComponentsInChildren<T>()[0];
     }
 

@@ -61,6 +61,10 @@ namespace UnityEngine
             return null;
         }
 
+        // Stand-in only: the layout that the prefab list holds under a script's name, else a blank
+        // object with that script, as a scene holds it.
+        public static GameObject Layout(string script) { return Listed(script) as GameObject ?? Build(script + ": " + script); }
+
         // Stand-in only: builds a prefab (not in the scene) from lines of the prefab list's form,
         // "Name: #Tag Component field=N field=Name field=null ...", children indented two spaces
         // a level. Object.Instantiate puts a copy into the scene.
