@@ -1,20 +1,18 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The boot scene that Unity would load: a main camera, the ad controller tagged UI, the music,
-// level selection, the header tagged Header handed to UFEBridgeScript, whose Awake opens the
-// first menu. Also the host's click, as a button calls its handler.
+// The scenes that Unity would load: the boot scene, whose header tagged Header is handed to
+// UFEBridgeScript, whose Awake opens the first menu, and the gameplay scene Football_Match. Also
+// the host's click, as a button calls its handler.
 public static class Boot
 {
     public static UFEBridgeScript Scene()
     {
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        new GameObject("UI") { tag = "UI" }.AddComponent<AdController>();
-        GameObject music = new GameObject("Background Music");
-        music.AddComponent<AudioSource>();
-        music.AddComponent<BackgroundMusicController>();
+        Application.levels["Football_Match"] = GamePlay;
+        PlainObjects();
         new GameObject("Level Selection").AddComponent<LevelSelectionManager>();
         GameObject header = new GameObject("Header") { tag = "Header" };
         GameObject coins = new GameObject("Coins");
@@ -26,6 +24,34 @@ public static class Boot
         script.HeaderMenu = header;
         bridge.SetActive(true);
         return script;
+    }
+
+    // The gameplay scene that ControllerScript.LoadGamePlayScene loads: the fight started again
+    // with the fighters chosen before, and the mini warm-up intro over it.
+    static void GamePlay()
+    {
+        PlainObjects();
+        UFEBridgeScript.instance.fightMenuCalled();
+        UFEBridgeScript.instance.StartCoroutine(Intro());
+    }
+
+    // The intro comes once the fight has begun: after the battle GUI's first two frames, in which
+    // it finds its touch controls, which the intro hides.
+    static IEnumerator Intro()
+    {
+        yield return null;
+        yield return null;
+        UnityEngine.Object.Instantiate(Resources.Layout("MiniWarmUpMenuListener"));
+    }
+
+    // Each scene's main camera, the ad controller tagged UI and the music.
+    static void PlainObjects()
+    {
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        new GameObject("UI") { tag = "UI" }.AddComponent<AdController>();
+        GameObject music = new GameObject("Background Music");
+        music.AddComponent<AudioSource>();
+        music.AddComponent<BackgroundMusicController>();
     }
 
     // Calls a public method without parameters on the named active object; an exception that it

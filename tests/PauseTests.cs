@@ -28,9 +28,15 @@ public class PauseTests : SceneTest
 
         pause = Add<PauseMenuListener>();
         Scene.Frame(0.02f);
+        GameObject player = GameObject.Find("Player1");
         pause.RestartButtonClicked();
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("Football_Match", Application.loadedLevelName);
+        Scene.Run(0.15f);
+        Assert.True(player == null);
+        Assert.Equal(2, Debug.lines.FindAll(l => l == "UFE: fight Fighter27 versus Fighter2").Count);
+        Assert.NotNull(GameObject.Find("Player1"));
+        Assert.NotNull(Object.FindObjectOfType<MiniWarmUpMenuListener>());
         NoErrors();
     }
 

@@ -98,8 +98,10 @@ public class PromoTests : SceneTest
     [Fact]
     public void SlidingMenuPausesWhileOpenAndHidesTheJoystickInTheMatch()
     {
-        Application.loadedLevelName = "Football_Match";
-        GameObject joystick = new GameObject("stick") { tag = "MobileJoystick" };
+        Fight(2);
+        ControllerScript.LoadGamePlayScene();
+        Scene.Run(5f);
+        GameObject joystick = GameObject.FindGameObjectWithTag("MobileJoystick");
         MoreGamesSlidingMenuManager menu = Add<MoreGamesSlidingMenuManager>();
         Scene.Frame(0.02f);
         Assert.Equal(-334.9f, menu.slidingBackground.transform.localPosition.x, 2);

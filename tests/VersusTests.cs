@@ -188,8 +188,9 @@ public class VersusTests : SceneTest
     {
         Fight(6);
         GameConstants.Totalwins = wins;
-        MiniWarmUpMenuListener intro = Add<MiniWarmUpMenuListener>();
-        Scene.Frame(0.02f);
+        ControllerScript.LoadGamePlayScene();
+        Scene.Run(0.15f);
+        MiniWarmUpMenuListener intro = Object.FindObjectOfType<MiniWarmUpMenuListener>();
         Assert.False(GameConstants.CFButtons.activeSelf);
         Assert.False(DefaultBattleGUI.Share.victories.activeSelf);
         Scene.Run(0.4f);

@@ -83,13 +83,19 @@ namespace UnityEngine
         public static void OpenURL(string url) { openedUrls.Add(url); Debug.Log("OpenURL " + url); }
         public static void Quit() { quit = true; Debug.Log("Application.Quit"); }
 
-        // Loads a scene: every root object not kept with DontDestroyOnLoad is destroyed.
+        // Stand-in only: the scenes that the host registers, each built by its action.
+        public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
+        internal static string loading;
+
+        // Loads a scene: every root object not kept with DontDestroyOnLoad is destroyed, then, at
+        // the end of the frame, the scene registered under that name is built.
         public static void LoadLevel(string name)
         {
             loadedLevelName = name;
             Debug.Log("LoadLevel " + name);
             foreach (GameObject go in Scene.Roots())
                 if (!go.persistent) Object.Destroy(go);
+            loading = name;
         }
     }
 

@@ -49,7 +49,8 @@ namespace UnityEngine
             for (float t = 0; t < seconds - 1e-4f; t += frameSeconds) Frame(frameSeconds);
         }
 
-        // Drops every object without calls, clears time, PlayerPrefs and the loaded prefabs.
+        // Drops every object without calls, clears time, PlayerPrefs, the loaded prefabs and the
+        // registered scenes.
         public static void Reset()
         {
             foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
@@ -58,6 +59,8 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Resources.cache.Clear();
             Application.loadedLevelName = "";
+            Application.levels.Clear();
+            Application.loading = null;
             Application.openedUrls.Clear();
             RenderSettings.skybox = null;
         }
@@ -82,6 +85,9 @@ namespace UnityEngine
                 else if (o is Component c) { Unlive(c); c.gameObject.components.Remove(c); Finish(c); }
                 else o.destroyed = true;
             }
+            string level = Application.loading;
+            Application.loading = null;
+            if (level != null && Application.levels.TryGetValue(level, out Action build)) build();
         }
 
         static void DestroyNow(GameObject go)
