@@ -36,6 +36,8 @@ public class ProgressTests : SceneTest
         Assert.True(dialog == null);
         Assert.Equal(2, Scene.Roots().FindAll(r => r.name == "MainMenu(Clone)").Count);
 
+        KnockoutSummaryManager.descriptionText = null;
+        Assert.Equal("", Add<KnockoutSummaryManager>().descriptionLabel.text);
         KnockoutSummaryManager.descriptionText = "You won";
         KnockoutSummaryManager summary = Add<KnockoutSummaryManager>();
         Assert.Equal("You won", summary.descriptionLabel.text);

@@ -201,10 +201,10 @@ public class PromoTests : SceneTest
     [Fact]
     public void SmallDialogsShowTextAppearLateAndPassHues()
     {
-        NoVideoAlertDialogManager.descriptionText = null;
+        NoVideoAlertDialogManager.descriptionText = "No video";
         NoVideoAlertDialogManager noVideo = Add<NoVideoAlertDialogManager>();
         Scene.Frame(0.02f);
-        Assert.Equal("", noVideo.description.text);
+        Assert.Equal("No video", noVideo.description.text);
         noVideo.okButtonClicked();
         AppearAfter appear = Add<AppearAfter>();
         Assert.False(appear.go.activeSelf);
