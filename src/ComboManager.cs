@@ -89,10 +89,10 @@ public class ComboManager : MonoBehaviour
     {
         CurrentGauge = UFE.config.player1Character.currentGaugePoints / UFE.config.player1Character.maxGaugePoints;
         CurrentGauge2 = UFE.config.player2Character.currentGaugePoints / UFE.config.player2Character.maxGaugePoints;
-        // The player's refill runs every frame until the ratio is exactly 1.
+        // The player's refill runs every frame and stops on the maximum, where the ratio is 1.
         if (CurrentGauge != 1)
         {
-            UFE.config.player1Character.currentGaugePoints += (GameConstants.PlayerStamina * Time.deltaTime);
+            UFE.config.player1Character.currentGaugePoints = Mathf.Min(UFE.config.player1Character.currentGaugePoints + (GameConstants.PlayerStamina * Time.deltaTime), UFE.config.player1Character.maxGaugePoints);
         }
         // The opponent's refill rate steps up every five levels. Levels above 50 match no branch
         // and keep whatever rate was last set.
@@ -141,7 +141,7 @@ public class ComboManager : MonoBehaviour
         {
             // The opponent's rate is also multiplied by the level number, so on level 12 the gauge
             // gains 10 × 12 = 120 points per second.
-            UFE.config.player2Character.currentGaugePoints += (GameConstants.PlayerStamina2 * Time.deltaTime * GameConstants.MapLevelNo);
+            UFE.config.player2Character.currentGaugePoints = Mathf.Min(UFE.config.player2Character.currentGaugePoints + (GameConstants.PlayerStamina2 * Time.deltaTime * GameConstants.MapLevelNo), UFE.config.player2Character.maxGaugePoints);
         }
         if (CurrentGauge > 0.2f)
         {

@@ -14,7 +14,6 @@ namespace CharacterInfoEditor
 
     public class CharacterInfo
     {
-        float gauge;
         public string characterName;
         public GameObject characterPrefab;
         public AnimationClip selectionAnimation;
@@ -24,8 +23,7 @@ namespace CharacterInfoEditor
         public bool applyRootMotion;
         public float lifePoints = 1000;
         public float maxGaugePoints = 100;
-        // The engine keeps the gauge between 0 and its maximum.
-        public float currentGaugePoints { get { return gauge; } set { gauge = System.Math.Clamp(value, 0, maxGaugePoints); } }
+        public float currentGaugePoints;
     }
 
     public class MoveSetData { public BasicMoves basicMoves = new BasicMoves(); }

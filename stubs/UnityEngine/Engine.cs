@@ -106,6 +106,8 @@ namespace UnityEngine
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
+    public static class Mathf { public static float Min(float a, float b) { return a < b ? a : b; } }
+
     public static class RenderSettings { public static Material skybox; }
 
     public static class GUILayout { public static bool Button(string text) { return false; } }
