@@ -216,8 +216,8 @@ public class ComboManager : MonoBehaviour
                   GameConstants.MapLevelNo == 2 ||
                   GameConstants.MapLevelNo == 3) && !TutorialManagerNew.Share.BlockEnable)
                 {
-                    StartCoroutine("FireButtonDisable");
-                    ButtonCheckFire = false;
+                    StartCoroutine("BlockButtonDisable");
+                    ButtonCheckBlock = false;
                 }
                     FireButtonEnable();
                 SliderCheckFire = false;

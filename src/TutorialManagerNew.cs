@@ -88,8 +88,11 @@ public class TutorialManagerNew : MonoBehaviour
     {
 
 
-        // Level 3 teaches the fire gauge. Update does not check UFE.gameMode, only the level and
-        // player.
+        // The steps run only in map mode, as the tutorial does. Level 3 teaches the fire gauge.
+        if (UFE.gameMode != GameMode.MapMode)
+        {
+            return;
+        }
         if (GameConstants.MapLevelNo == 3 && (GameConstants.getCurrentPlayer() - 26) == 1)
         {
             if (DefaultBattleGUI.Share.player1GUI.gaugeMeter.fillAmount >= 0.95f)

@@ -72,12 +72,18 @@ public class HudTests : SceneTest
     [InlineData(5, true)]
     public void TutorialLevelsHoldTheButtonsBackOnlyForTheTutorialFighter(int fighter, bool shown)
     {
+        GameConstants.MapLevelNo = 3;
         PlayerPrefs.SetInt("CurrentPlayer", fighter);
         Fight(2);
         GameConstants.PlayerStamina = 0;
         Gauge(0.6f);
         Assert.Equal(shown, Shown(ComboManager.Share.Block));
         Assert.Equal(shown, System.Array.Exists(ComboManager.Share.ComboButtons, b => b.activeSelf));
+        // Outside map mode no tutorial step runs, and fire stays shown from frame to frame.
+        Gauge(0.96f);
+        for (int i = 0; i < 2; i++, Scene.Frame(0.02f))
+            Assert.True(Shown(ComboManager.Share.Fire));
+        NoErrors();
     }
 
     static TutorialManagerNew Tutorial(int level)
