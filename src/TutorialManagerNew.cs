@@ -276,7 +276,11 @@ public class TutorialManagerNew : MonoBehaviour
         BasicButtons[2].transform.GetChild(0).gameObject.SetActive(false);
         TutorialButtonText[1].enabled = false;
         yield return new WaitForSeconds(1f);
-        ButtonName = BasicButtons[4].name;
+        // A stun held over many frames starts this step on each of them; only the first advances.
+        if (ButtonName == BasicButtons[3].name)
+        {
+            ButtonName = BasicButtons[4].name;
+        }
     }
 
 

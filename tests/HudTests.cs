@@ -143,9 +143,11 @@ public class HudTests : SceneTest
         Opponent(tutorial, SubStates.Stunned, 1.1f);
         Assert.True(Shown(tutorial.BasicButtons[2]));
         Assert.False(Shown(tutorial.BasicButtons[1]));
-        Opponent(tutorial, SubStates.Stunned, 1.1f);
+        // A stun held over the third step's second runs it on many frames; the tutorial still ends.
+        tutorial.Opponent.GetComponent<ControlsScript>().currentSubState = SubStates.Stunned;
+        Scene.Run(1.5f);
+        Opponent(tutorial, SubStates.Resting, 1f);
         Assert.True(Shown(tutorial.BasicButtons[3]));
-        Opponent(tutorial, SubStates.Stunned, 0.1f);
         Assert.True(Shown(tutorial.BasicButtons[4]));
         Assert.Equal("Finish", tutorial.ButtonName);
         Assert.True(UFE.GetCPU(2));
