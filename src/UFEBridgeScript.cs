@@ -56,7 +56,7 @@ public class UFEBridgeScript : MonoBehaviour
         // Captured before the singleton check, so Camera.main must exist in every scene this loads
         // in.
         initCam = Camera.main.transform.position;
-        // The first instance survives scene loads; later copies are destroyed.
+        // The first instance survives scene loads; later copies are destroyed and open nothing.
         if (bInstance == null)
         {
             bInstance = this;
@@ -64,6 +64,7 @@ public class UFEBridgeScript : MonoBehaviour
         }else
         {
             Destroy(this.gameObject);
+            return;
         }
 
         InstantiateUFEBridge();

@@ -27,6 +27,7 @@ public class BootTests : SceneTest
         Scene.Frame(0.02f);
         Assert.True(second == null);
         Assert.Same(first, UFEBridgeScript.instance);
+        Assert.Equal(new[] { "UFE Bridge(Clone)", "MainMenu(Clone)" }, Scene.Roots().FindAll(go => go.name.EndsWith("(Clone)")).ConvertAll(go => go.name));
     }
 
     [Fact]
