@@ -70,10 +70,7 @@ public class SoundEffectManager : MonoBehaviour {
 	}
 
 	public void stopHeartBeatSound() {
-		// With sound off, this call leaves the heartbeat source untouched.
-		if (ControllerScript.isSoundOn()) {
-			heartBeatSound.Stop ();
-		}
+		heartBeatSound.Stop ();
 	}
 
 	public void playPlayerDeathSound() {

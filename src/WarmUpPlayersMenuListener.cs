@@ -132,7 +132,6 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
         player1.transform.localRotation = Quaternion.Euler(0.0f, -90.0f, 0.0f);
         
         player2.transform.localScale = Vector3.one * 4.4f;
-        player2.transform.localRotation = Quaternion.Euler(0.0f, 270.0f, 0.0f);
         // Player 2 stays inactive until WarmupPlayer2 shows it.
         player2.gameObject.SetActive(false);
 
@@ -169,6 +168,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
         player2Name.text = UFEBridgeScript.instance.enemyName;
         player2.transform.parent = GroundPosition2;
         player2.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+        player2.transform.localRotation = Quaternion.Euler(0.0f, 270.0f, 0.0f);
         Cam2.transform.position = movePoint7.transform.position;
         check5 = true;
 

@@ -132,7 +132,7 @@ public class PauseTests : SceneTest
         sounds.crowdSoundBG.Stop();
         PlayerPrefs.SetInt("Sound", 0);
         sounds.stopHeartBeatSound();
-        Assert.True(sounds.heartBeatSound.isPlaying);
+        Assert.False(sounds.heartBeatSound.isPlaying);
         sounds.playCrowdSoundBG();
         sounds.playCrowdCheeringVictory();
         sounds.playBellSoundClip();
