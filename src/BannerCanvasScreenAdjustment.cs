@@ -6,18 +6,15 @@ public class BannerCanvasScreenAdjustment : MonoBehaviour
 {
 
     public static bool banneravailable = false;
-    CanvasScaler[] ob;
+    CanvasScaler[] scalers;
     public static int bannerHeight;
     public static string statusString;
-    public BannerCanvasScreenAdjustment()
-    {
-    }
 
     void OnEnable()
     {
         // Scalers are collected once per enable, so canvases created later keep their current
         // reference resolution.
-        ob = FindObjectsOfType<CanvasScaler>();
+        scalers = FindObjectsOfType<CanvasScaler>();
         if (banneravailable)
         {
             AdjustCanvas();
@@ -37,18 +34,18 @@ public class BannerCanvasScreenAdjustment : MonoBehaviour
 
     public void AdjustCanvas()
     {
-        foreach (CanvasScaler go in ob)
+        foreach (CanvasScaler scaler in scalers)
         {
             // The reference height goes from 768 to 840, 72 units more, on every collected scaler.
-            go.referenceResolution = new Vector2(1024, 840);
+            scaler.referenceResolution = new Vector2(1024, 840);
         }
     }
 
     public void AdjustCanvasfull()
     {
-        foreach (CanvasScaler go in ob)
+        foreach (CanvasScaler scaler in scalers)
         {
-            go.referenceResolution = new Vector2(1024, 768);
+            scaler.referenceResolution = new Vector2(1024, 768);
         }
     }
 }

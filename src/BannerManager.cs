@@ -3,10 +3,6 @@ using UnityEngine;
 public class BannerManager : MonoBehaviour
 {
 
-    public BannerManager()
-    {
-    }
-
     void OnEnable()
     {
         // Logged at error level, so it shows even in error-only log filters.

@@ -14,10 +14,6 @@ public class FeatureImage : MonoBehaviour
     string gamename;
     public static bool alreadytimescale;
 
-    public FeatureImage()
-    {
-    }
-
     void OnEnable()
     {
         // Keeps the counter in 0..totalfeatureimages, which is totalfeatureimages + 1 slots. With
@@ -92,13 +88,13 @@ public class FeatureImage : MonoBehaviour
     {
         // The analytics name always comes from featureImageObjects, even when the shown entry came
         // from promoObjects.
-        GenericSingletonClass<AnalyticsManager>.Instance.HouseAds_SpecificGameEvent_Click(CrossPromoAdsLoader.featureImageObjects[index].name, "Cancel");
+        AnalyticsManager.Instance.HouseAds_SpecificGameEvent_Click(CrossPromoAdsLoader.featureImageObjects[index].name, "Cancel");
 
     }
 
     void HandleClick(string str)
     {
-        GenericSingletonClass<AnalyticsManager>.Instance.HouseAds_SpecificGameEvent_Click(CrossPromoAdsLoader.featureImageObjects[index].name, "GoToGame");
+        AnalyticsManager.Instance.HouseAds_SpecificGameEvent_Click(CrossPromoAdsLoader.featureImageObjects[index].name, "GoToGame");
 
         Application.OpenURL(str);
     }
