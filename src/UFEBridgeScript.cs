@@ -96,7 +96,7 @@ public class UFEBridgeScript : MonoBehaviour
     {
         transform.position = new Vector3(0, 8, -32f);
         transform.rotation = Quaternion.Euler(7, 0, 0);
-        Camera.main.GetComponent<Camera>().fieldOfView = 16f;
+        Camera.main.fieldOfView = 16f;
         StartCoroutine(setCamera());
 
     }
@@ -104,7 +104,7 @@ public class UFEBridgeScript : MonoBehaviour
     {
         yield return new WaitForSeconds(1.0f);
         transform.rotation = Quaternion.Euler(7, 0, 0);
-        Camera.main.GetComponent<Camera>().fieldOfView = 16f;
+        Camera.main.fieldOfView = 16f;
         // A t of 1 returns initCam exactly, so this snaps back after one second.
         transform.position = Vector3.Lerp(transform.position, initCam, 1f);
     }

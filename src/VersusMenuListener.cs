@@ -187,7 +187,7 @@ public class VersusMenuListener : MonoBehaviour {
 		PlayerPrefs.Save ();
 
 		// Instantiating the warm-up menu is what starts the intro. This menu then destroys itself.
-		GameObject panel = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+		Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
 
 		Destroy(this.transform.root.gameObject);
 	}

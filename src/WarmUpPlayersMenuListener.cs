@@ -85,9 +85,8 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
         // Stage3 and indexes Skyboxes[1..3], so Skyboxes needs at least four entries.
         int randomNumber = Random.Range(1, 4);
         StageNumber = randomNumber;
-        int i = randomNumber;
         playerStage = Instantiate(Resources.Load("Patch/Stage" + randomNumber)) as GameObject;
-        RenderSettings.skybox = Skyboxes[i];
+        RenderSettings.skybox = Skyboxes[randomNumber];
 		
 		// Delay sets the check flags and Update reads them, so the flags decide which camera moves
 		// and toward what.
